@@ -29,7 +29,7 @@ public static class Program
             while (listener.IsListening)
             {
                 var context = listener.GetContext();
-                string api = "(body is not JSON)";
+                string api = "(body is not a JSON object)";
                 long sent = 0;
                 try
                 {
@@ -37,7 +37,7 @@ public static class Program
                     api = body.TryGetProperty("Api", out var a) ? a.ToString() : "(no Api)";
                     sent = body.TryGetProperty("Status", out var s) && s.TryGetInt64(out var n) ? n : 0;
                 }
-                catch (JsonException) { }
+                catch (Exception ex) when (ex is JsonException or InvalidOperationException) { }
                 var reply = JsonSerializer.Serialize(new
                 {
                     Time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
