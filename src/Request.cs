@@ -38,7 +38,7 @@ namespace Landevo.Requests
             if (result.IsSuccess && result.Data != null)
             {
                 var tokenResponse = JsonConvert.DeserializeObject<TokenModel>(result.Data);
-                LandevoMnaager.Instance.Config.Token = tokenResponse.Token;
+                LandevoManager.Instance.Config.Token = tokenResponse.Token;
                 return true;
             }
             Console.WriteLine("获取Token失败: " + result.StatusMessage);
@@ -58,7 +58,7 @@ namespace Landevo.Requests
             {"PassWord", password },
             {"Key", bindingKey },
             {"Tab", securityTag },  // 安全标签参数
-            {"AppVer", LandevoMnaager.Instance.Config.AppVersion },
+            {"AppVer", LandevoManager.Instance.Config.AppVersion },
             {"Captcha", captcha }  // 验证码对象
         };
             return PostBase(postData);

@@ -17,7 +17,7 @@ namespace Landevo.Requests
         /// </summary>
         protected ResponseModel PostBase(Dictionary<string, object> postData)
         {
-            var config = LandevoMnaager.Instance.Config;
+            var config = LandevoManager.Instance.Config;
             int status;
             lock (random)
             {

@@ -1,8 +1,8 @@
 using Landevo;
 using Landevo.Requests;
 
-LandevoMnaager.Instance.Config.ApiUrl = args.Length > 0 ? args[0] : "http://127.0.0.1:18888/Api?AppId=10001";
-LandevoMnaager.Instance.Config.AppVersion = "1.0.0";
+LandevoManager.Instance.Config.ApiUrl = args.Length > 0 ? args[0] : "http://127.0.0.1:18888/Api?AppId=10001";
+LandevoManager.Instance.Config.AppVersion = "1.0.0";
 
 var request = new Request();
 Console.WriteLine("GetToken: " + request.GetToken());

@@ -9,7 +9,7 @@ using Server = LandevoServer.Program;
 
 namespace Landevo.Tests;
 
-// One class, so the tests share LandevoMnaager.Instance.Config one at a time.
+// One class, so the tests share LandevoManager.Instance.Config one at a time.
 public class RequestTests
 {
     static readonly string StandIn = Url(Server.Start(Prefix()));
@@ -27,8 +27,8 @@ public class RequestTests
 
     static Request Against(string url)
     {
-        LandevoMnaager.Instance.Config.ApiUrl = url;
-        LandevoMnaager.Instance.Config.Token = null;
+        LandevoManager.Instance.Config.ApiUrl = url;
+        LandevoManager.Instance.Config.Token = null;
         return new Request();
     }
 

@@ -3,9 +3,9 @@ namespace Landevo
     /// <summary>
     /// 全局入口：调用方在创建 Request 前设置 Config
     /// </summary>
-    public class LandevoMnaager
+    public class LandevoManager
     {
-        public static LandevoMnaager Instance { get; } = new LandevoMnaager();
+        public static LandevoManager Instance { get; } = new LandevoManager();
 
         public LandevoConfig Config { get; set; } = new LandevoConfig();
     }
