@@ -110,7 +110,7 @@ namespace Landevo.Requests
         /// <summary>
         /// 用户积分操作
         /// </summary>
-        public object UserReduceMoney(float money, string log, int agentId, float agentMonry, string agentMoneyLog)
+        public object UserReduceMoney(float money, string log, int agentId, float agentMoney, string agentMoneyLog)
         {
             var postData = new Dictionary<string, object>
         {
@@ -118,7 +118,7 @@ namespace Landevo.Requests
             {"Money", money },
             {"Log", log },
             {"AgentId", agentId },
-            {"AgentMoney", agentMonry },
+            {"AgentMoney", agentMoney },
             {"AgentMoneyLog", agentMoneyLog }
         };
             var result = PostBase(postData);
@@ -286,8 +286,7 @@ namespace Landevo.Requests
             {"User", user },
             {"PassWord", password }
         };
-            var result = PostBase(postData);
-            return result;
+            return PostBase(postData);
         }
 
         /// <summary>
@@ -498,7 +497,7 @@ namespace Landevo.Requests
         /// <summary>
         /// 卡密设置新密码
         /// </summary>
-        public ResponseModel SetPassWord(string user, string newPassWord, string SuperPassWord)
+        public ResponseModel SetPassWord(string user, string newPassWord, string superPassWord)
         {
             var postData = new Dictionary<string, object>
         {
@@ -506,7 +505,7 @@ namespace Landevo.Requests
             {"User", user },
             {"Type", 1 },
             {"NewPassWord", newPassWord },
-            {"SuperPassWord", SuperPassWord }
+            {"SuperPassWord", superPassWord }
         };
             return PostBase(postData);
         }
