@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -43,7 +44,7 @@ public class RequestTests
     }
 
     // The test's own server: answers each body with answer(body), and keeps the headers it was sent.
-    static string Serve(Func<JObject, string> answer, List<System.Collections.Specialized.NameValueCollection> seen = null)
+    static string Serve(Func<JObject, string> answer, List<NameValueCollection> seen = null)
     {
         var listener = new HttpListener();
         listener.Prefixes.Add(Prefix());
@@ -66,26 +67,26 @@ public class RequestTests
     static string Echo(JObject body, object data) =>
         new JObject { ["Status"] = body["Status"], ["Msg"] = "", ["Data"] = JToken.FromObject(data) }.ToString();
 
-    [Fact] public void Job01_Connect() => Assert.False(Against(StandIn).IsServerLink());
-    [Fact] public void Job02_Login() => Refused("UserLogin", Against(StandIn).Login("key", "tag", "user", "pwd", new Dictionary<string, object> { { "CaptchaId", "1" } }));
-    [Fact] public void Job03_Session() => Refused("HeartBeat", Against(StandIn).HeartBeat());
-    [Fact] public void Job04_Register() => Refused("NewUserInfo", Against(StandIn).Register("user", "pwd", "key", "super"));
-    [Fact] public void Job05_AppFacts() => Refused("GetAppGongGao", Against(StandIn).GetAppGongGao());
-    [Fact] public void Job06_Version() => Refused("GetAppVersion", Against(StandIn).GetAppVersion("1.0", true));
-    [Fact] public void Job07_Variables() => Refused("GetAppPublicData", Against(StandIn).GetAppPublicData("name"));
-    [Fact] public void Job08_UserData() => Refused("GetUserInfo", Against(StandIn).GetUserInfo());
-    [Fact] public void Job09_MachineBinding() => Refused("DeleteAppUserKey", Against(StandIn).DeleteAppUserKey("user", "pwd"));
-    [Fact] public void Job10_Password() => Refused("SetPassWord", Against(StandIn).SetPassWord("user", "new", "super"));
-    [Fact] public void Job11_Captcha() => Refused("GetCaptcha", Against(StandIn).GetCaptcha(1));
-    [Fact] public void Job12_RechargeCard() => Refused("UseKa", Against(StandIn).UseKa("user", "ka"));
-    [Fact] public void Job13_SpendBalance() => Refused("PayMoneyToKa", Against(StandIn).PayMoneyToKa("3"));
-    [Fact] public void Job14_PaymentOrder() => Refused("PayKaUsa", Against(StandIn).PayKaUsa("user", 3, "AliPayPc"));
-    [Fact] public void Job15_UserClass() => Refused("GetUserClassList", Against(StandIn).GetUserClassList());
-    [Fact] public void Job16_Tag() => Refused("GetTab", Against(StandIn).GetTab());
-    [Fact] public void Job17_CloudSettings() => Refused("GetUserConfig", Against(StandIn).GetUserConfig("name"));
-    [Fact] public void Job18_MessageOwner() => Assert.False(Against(StandIn).SetNewUserMsg(1, "hello"));
-    [Fact] public void Job19_CloudFunction() => Refused("RunJS", Against(StandIn).RunJS("{}", "main", false));
-    [Fact] public void Job20_UploadToken() => Refused("GetUploadToken", Against(StandIn).GetCloudStorageUploadToken());
+    [Fact] public void Connect_is_refused() => Assert.False(Against(StandIn).IsServerLink());
+    [Fact] public void Login_is_refused() => Refused("UserLogin", Against(StandIn).Login("key", "tag", "user", "pwd", new Dictionary<string, object> { { "CaptchaId", "1" } }));
+    [Fact] public void Session_is_refused() => Refused("HeartBeat", Against(StandIn).HeartBeat());
+    [Fact] public void Register_is_refused() => Refused("NewUserInfo", Against(StandIn).Register("user", "pwd", "key", "super"));
+    [Fact] public void AppFacts_is_refused() => Refused("GetAppGongGao", Against(StandIn).GetAppGongGao());
+    [Fact] public void Version_is_refused() => Refused("GetAppVersion", Against(StandIn).GetAppVersion("1.0", true));
+    [Fact] public void Variables_is_refused() => Refused("GetAppPublicData", Against(StandIn).GetAppPublicData("name"));
+    [Fact] public void UserData_is_refused() => Refused("GetUserInfo", Against(StandIn).GetUserInfo());
+    [Fact] public void MachineBinding_is_refused() => Refused("DeleteAppUserKey", Against(StandIn).DeleteAppUserKey("user", "pwd"));
+    [Fact] public void Password_is_refused() => Refused("SetPassWord", Against(StandIn).SetPassWord("user", "new", "super"));
+    [Fact] public void Captcha_is_refused() => Refused("GetCaptcha", Against(StandIn).GetCaptcha(1));
+    [Fact] public void RechargeCard_is_refused() => Refused("UseKa", Against(StandIn).UseKa("user", "ka"));
+    [Fact] public void SpendBalance_is_refused() => Refused("PayMoneyToKa", Against(StandIn).PayMoneyToKa("3"));
+    [Fact] public void PaymentOrder_is_refused() => Refused("PayKaUsa", Against(StandIn).PayKaUsa("user", 3, "AliPayPc"));
+    [Fact] public void UserClass_is_refused() => Refused("GetUserClassList", Against(StandIn).GetUserClassList());
+    [Fact] public void Tag_is_refused() => Refused("GetTab", Against(StandIn).GetTab());
+    [Fact] public void CloudSettings_is_refused() => Refused("GetUserConfig", Against(StandIn).GetUserConfig("name"));
+    [Fact] public void MessageOwner_is_refused() => Assert.False(Against(StandIn).SetNewUserMsg(1, "hello"));
+    [Fact] public void CloudFunction_is_refused() => Refused("RunJS", Against(StandIn).RunJS("{}", "main", false));
+    [Fact] public void UploadToken_is_refused() => Refused("GetUploadToken", Against(StandIn).GetCloudStorageUploadToken());
 
     [Fact]
     public void Success_only_when_Status_matches_and_Data_comes_back_as_text()
@@ -101,7 +102,7 @@ public class RequestTests
     [Fact]
     public void Token_from_GetToken_goes_out_on_the_next_call()
     {
-        var seen = new List<System.Collections.Specialized.NameValueCollection>();
+        var seen = new List<NameValueCollection>();
         var request = Against(Serve(body => Echo(body, new { Token = "t-1" }), seen));
         new Request();
         Assert.True(request.GetToken());
